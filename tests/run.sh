@@ -1,5 +1,4 @@
 #!/bin/bash
-# Builds both programs, then runs the renamer in fresh folders.
 cd "$(dirname "$0")/.." || exit 1
 for p in src stubs/SolrarexLauncher; do dotnet build $p -o build >/dev/null || exit 1; done
 b=$PWD/build pass=0 fail=0
@@ -9,7 +8,7 @@ line() { for i in $(seq 100); do sed -n $1p launcher.log 2>/dev/null | grep . &&
 start() { cd "$(mktemp -d)" && cp "$b/SolrarexLauncher.exe" .; }
 rename() { MONO_IOMAP=all mono "$b/LauncherRenamer.exe" &>out; }
 
-# Update waiting: the old launcher is closed, the .new file replaces it and is started.
+# Update: the old launcher is closed, the .new file replaces it and is started.
 start
 cp "$(readlink -f "$(command -v mono)")" SolrarexLauncher
 (./SolrarexLauncher SolrarexLauncher.exe &>/dev/null &)
@@ -23,7 +22,7 @@ check '! alive $old'
 check '[ "$new" ] && alive $new'
 kill $old $new 2>/dev/null
 
-# No update waiting: nothing is changed or started.
+# No update: nothing is changed or started.
 start
 rename
 check 'cmp -s SolrarexLauncher.exe "$b/SolrarexLauncher.exe"'

@@ -1,4 +1,4 @@
-// Stand-in for the launcher, the host program that is not here: it logs its process id and stays open.
+// Stand-in for the launcher (the host program): it logs its process id and stays open.
 using System;
 using System.Diagnostics;
 using System.IO;
