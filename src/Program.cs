@@ -31,12 +31,16 @@ namespace LauncherRenamer
                         File.Delete(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe");
                     }
                     File.Move(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe.new", Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe");
-                    // Reached only if the swap succeeded; any failure is swallowed and no launcher
+                    // Reached only if the swap succeeded; any failure is reported and no launcher
                     // is started.
                     Process.Start(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe");
                     Environment.Exit(0);
                 }
-                catch { }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(e.Message);
+                    Environment.Exit(1);
+                }
             }
         }
     }

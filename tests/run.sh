@@ -24,9 +24,12 @@ kill $old $new 2>/dev/null
 
 # No update: nothing is changed or started.
 start
-rename
-check 'cmp -s SolrarexLauncher.exe "$b/SolrarexLauncher.exe"'
+check 'rename && cmp -s SolrarexLauncher.exe "$b/SolrarexLauncher.exe"'
 check '[ ! -e launcher.log ]'
+
+# Failed swap: error shown, exit code 1.
+rm S*; mkdir SolrarexLauncher.exe; >SolrarexLauncher.exe.new
+check '! rename && [ -s out ]'
 
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]
