@@ -14,10 +14,12 @@ namespace LauncherRenamer
                 foreach (Process process in Process.GetProcessesByName("SolrarexLauncher.exe"))
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
                 foreach (Process process in Process.GetProcessesByName("SolrarexLauncher"))
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
                 // Gives the killed launcher processes time to exit and release their lock on the
                 // file, so the delete below can succeed.
