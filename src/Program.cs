@@ -27,12 +27,15 @@ namespace LauncherRenamer
                 try
                 {
                     // File.Move throws if the target already exists, so the old copy is removed
-                    // first.
+                    // by File.Replace.
                     if (File.Exists(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe"))
                     {
-                        File.Delete(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe");
+                        File.Replace(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe.new", Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe", null);
                     }
-                    File.Move(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe.new", Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe");
+                    else
+                    {
+                        File.Move(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe.new", Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe");
+                    }
                     // Reached only if the swap succeeded; any failure is reported and no launcher
                     // is started.
                     Process.Start(Directory.GetCurrentDirectory() + "\\SolrarexLauncher.exe");
